@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CreditAnimation : MonoBehaviour
+{
+    public void AddCredit()
+    {
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DamageCollider : MonoBehaviour
+{
+    private void OnCollisionEnter(Collision collision)
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "HP", menuName = "HP")]
+public class HP : ScriptableObject
+{
+    public float value;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PickUp : MonoBehaviour
+{
+    protected virtual void OnTriggerEnter(Collider other)
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+public partial class Rotator : MonoBehaviour 
+{
+	private void Update() 
+    {
+		// Scaling by deltaTime makes rotVector a per-second rate, independent of frame rate.
+		transform.Rotate (rotVector * Time.deltaTime);
+	}
+}

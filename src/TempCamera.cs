@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public partial class TempCamera : MonoBehaviour
+{
+    [SerializeField] private Transform target;
+    void Start()
+    {
+        // The offset is taken once at start. The camera keeps that translation from the target and
+        // never rotates with it.
+        offset = target.transform.position - this.transform.position;
+    }
+
+  
+
+
+    void Update()
+    {
+        transform.position = target.position - offset;
+    }
+
+}
