@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class DestroyableObstacle : Obstacle
+public class DestroyableObstacle : Obstacle, IDamagable
 {
     [SerializeField] private float maxHealth = 10;
 

@@ -1,6 +1,8 @@
 using UnityEngine;
 public partial class Rotator : MonoBehaviour 
 {
+	[SerializeField] private Vector3 rotVector;
+
 	private void Update() 
     {
 		// Scaling by deltaTime makes rotVector a per-second rate, independent of frame rate.

@@ -3,6 +3,7 @@ using UnityEngine;
 public partial class TempCamera : MonoBehaviour
 {
     [SerializeField] private Transform target;
+    private Vector3 offset;
     void Start()
     {
         // The offset is taken once at start. The camera keeps that translation from the target and
