@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -23,12 +22,6 @@ public abstract class FreshInstall : IDisposable
     {
         Engine.Quit();
         File.Delete(PlayerPrefs.path);
-    }
-
-    protected static void Set(object target, string field, object value)
-    {
-        for (var t = target.GetType(); t != null; t = t.BaseType)
-            t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)?.SetValue(target, value);
     }
 }
 
@@ -68,9 +61,8 @@ public class RulesTests : FreshInstall
     public void ShooterDamagesTheNearestTargetInRangeOnceItsTimerRunsOut()
     {
         var gun = new GameObject("Gun").AddComponent<Shooter>();
-        Set(gun, "weapon", new Weapon { fireRate = 0.5f, damage = 10 });
-        Set(gun, "sphereOverlapLayerMask", (LayerMask)(1 << 8));
-        Set(gun, "raycastLayerMask", (LayerMask)(1 << 8));
+        Scenes.Set(gun, "weapon", new Weapon { fireRate = 0.5f, damage = 10 },
+            "sphereOverlapLayerMask", (LayerMask)(1 << 8), "raycastLayerMask", (LayerMask)(1 << 8));
         Barrel Target(float z)
         {
             var target = new GameObject("Target " + z) { layer = 8 };
