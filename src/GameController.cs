@@ -52,6 +52,7 @@ public class GameController : MonoBehaviour
         }
 
         AudioManager.Instance.LevelStart();
+        ScoreManager.Instance.ResetLevelCredits();
 
         if (AnalyticsManager.Instance)
         {

@@ -53,7 +53,7 @@ public class LevelSelectionManager : MonoBehaviour
                 levelBtns[i].Select();
             }
 
-            if (PlayerStats.LastUnlockedLevel > i + i)
+            if (PlayerStats.LastUnlockedLevel > i + 1)
             {
                 selectedLevelIndex = i + 1;
                 levelBtns[levelBtns.Length - 1].Select();

@@ -26,7 +26,7 @@ public class RatePanel : MonoBehaviour
     {
         if (AnalyticsManager.Instance)
         {
-            AnalyticsManager.Instance.LikeGame(1);
+            AnalyticsManager.Instance.LikeGame(0);
         }
 
         DontAskAgain();

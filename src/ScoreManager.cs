@@ -66,8 +66,13 @@ public class ScoreManager : MonoBehaviour
     }
 
     /// <summary>
-    /// levelCredits keeps its value after this, so each call adds the full level amount again.
+    /// A level's credits start from 0 when the level starts.
     /// </summary>
+    public void ResetLevelCredits()
+    {
+        levelCredits = 0;
+    }
+
     public void SaveCredits()
     {
         PlayerStats.TotalCredits += levelCredits;

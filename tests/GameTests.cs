@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
@@ -50,7 +51,13 @@ public class GameTests : FreshInstall
         PlayerStats.UnlockLevel(2);
         Do("click Play", "click Level Btn 1", "click Level Btn 3");
         Assert.False(GameObject.Find("Level Btn 3").transform.Find("Selector").gameObject.activeSelf);
-        Assert.Contains("scene: Level 1", Do("click Start Level"));
+        Assert.Contains("scene: Level 1", Do("click Start Level").Split(Environment.NewLine));
+    }
+
+    [Fact]
+    public void AfterOneLevelUnlockedByKeyStartLevelLoadsTheFirst()
+    {
+        Assert.Contains("scene: Level 1", Do("press L", "click Play", "click Start Level").Split(Environment.NewLine));
     }
 
     [Fact]
@@ -134,7 +141,7 @@ public class GameTests : FreshInstall
         Assert.Contains("play car collision", said);
         Assert.Contains("play car explosion", said);
         Assert.True(Shown("Lose Panel"));
-        Assert.True(Object.FindObjectOfType<NavMeshAgent>().isStopped);
+        Assert.True(UnityEngine.Object.FindObjectOfType<NavMeshAgent>().isStopped);
     }
 
     [Fact]
@@ -210,21 +217,36 @@ public class GameTests : FreshInstall
     [Fact]
     public void TheRatePanelLikesRatesDislikesAndClosesForGood()
     {
-        Level(2);
-        Do("enter Finish", "click Next");
-        Assert.Contains("analytics: like_game {like: 1}", Do("click Like"));
-        Assert.True(Shown("Rate Panel"));
-        var said = Do("click Rate");
+        string Answer(params string[] clicks)
+        {
+            PlayerStats.RatePanelStatus = 0;
+            Level(2);
+            Do("enter Finish", "click Next");
+            return Do(clicks);
+        }
+
+        var said = Answer("click Like", "click Rate");
+        Assert.Contains("analytics: like_game {like: 1}", said);
         Assert.Contains("open url: https://example.com/rate", said);
         Assert.Contains("scene: Level 3", said);
+        Assert.Contains("analytics: close_rate_panel", Answer("click Like", "click Don't Ask Again"));
 
-        PlayerStats.RatePanelStatus = 0;
-        Level(2);
-        Do("enter Finish", "click Next", "click Like");
-        said = Do("click Don't Ask Again");
+        said = Answer("click Dislike");
+        Assert.Contains("analytics: like_game {like: 0}", said);
         Assert.Contains("analytics: close_rate_panel", said);
         Assert.Contains("scene: Level 3", said);
         Assert.Equal(1, PlayerStats.RatePanelStatus);
+    }
+
+    [Fact]
+    public void ALevelsCreditsStartFromZeroAndAreBankedOnce()
+    {
+        Level(1);
+        Do("enter Credits 1", "click Pause", "click Restart", "wait 1", "enter Credits 1");
+        Assert.Equal("005", TextOf("Level Credits"));
+        Do("enter Finish", "click Next", "wait 1", "enter Credits 2", "enter Finish");
+        Assert.Equal("005", TextOf("Win Level Credits"));
+        Assert.Equal(10, PlayerStats.TotalCredits);
     }
 
     [Fact]
