@@ -101,7 +101,7 @@ public static class Program
             ?? throw new ArgumentException("no active button named " + name);
         var rect = button.GetComponent<RectTransform>();
         var point = at ? new Vector2(float.Parse(words[^2]), float.Parse(words[^1]))
-            : rect ? new Vector2(rect.transform.position.x + rect.rect.width / 2, rect.transform.position.y + rect.rect.height / 2)
+            : rect ? new Vector2(rect.transform.position.x + rect.rect.x + rect.rect.width / 2, rect.transform.position.y + rect.rect.y + rect.rect.height / 2)
             : new Vector2();
         if (button.gameObject.GetComponents<ICanvasRaycastFilter>().All(f => f.IsRaycastLocationValid(point, null)))
             button.onClick.Invoke();

@@ -43,8 +43,8 @@ public class AlphaButtonClickMask : MonoBehaviour , ICanvasRaycastFilter
 
         //map coordinates
         Vector2 normPoint = new Vector2(
-            (1.0f + localPoint.x / _image.rectTransform.rect.width),
-            (1.0f + localPoint.y / _image.rectTransform.rect.height)
+            ((localPoint.x - _image.rectTransform.rect.x) / _image.rectTransform.rect.width),
+            ((localPoint.y - _image.rectTransform.rect.y) / _image.rectTransform.rect.height)
             );
         //to sprite coordinates
         Vector2 spritePoint = new Vector2(

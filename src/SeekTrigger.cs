@@ -32,7 +32,7 @@ public class SeekTrigger : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             target = other.transform;
-            OnTargetFound();
+            OnTargetFound?.Invoke();
         }
     }
 
@@ -42,7 +42,7 @@ public class SeekTrigger : MonoBehaviour
         {
             // Any Player-tagged object leaving clears the target, even if another is still inside.
             target = null;
-            OnTargetLost();
+            OnTargetLost?.Invoke();
         }
     }
 

@@ -84,9 +84,13 @@ public class Zombie : MonoBehaviour
     {
         SetState(State.CHASE);
 
-        // Only the first found car is cached and subscribed, so OnDestroy is never hooked twice.
-        if(carCollider == null)
+        // The found car is cached and subscribed once; a different car takes the place of the last.
+        if(carCollider == null || carCollider.transform != seekTrigger.Target)
         {
+            if(carCollider != null)
+            {
+                carCollider.OnDestroy -= StopChasing;
+            }
             carCollider = seekTrigger.Target.GetComponent<CarCollider>();
             carCollider.OnDestroy += StopChasing;
         }
@@ -95,6 +99,14 @@ public class Zombie : MonoBehaviour
     private void StopChasing()
     {
         SetState(State.IDLE);
+    }
+
+    private void OnDestroy()
+    {
+        if(carCollider != null)
+        {
+            carCollider.OnDestroy -= StopChasing;
+        }
     }
 
     private void Attack()

@@ -262,9 +262,9 @@ public class GameTests : FreshInstall
     [Fact]
     public void TheAlphaMaskSwallowsATapOnATransparentPixel()
     {
-        Assert.DoesNotContain("play_button", Do("click Play 470 250"));
+        Assert.DoesNotContain("play_button", Do("click Play 375 200"));
         Assert.True(Shown("Play Button Panel"));
-        Assert.Contains("play_button", Do("click Play 350 250"));
+        Assert.Contains("play_button", Do("click Play 280 200"));
     }
 
     [Fact]

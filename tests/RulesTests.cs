@@ -58,6 +58,22 @@ public class RulesTests : FreshInstall
     }
 
     [Fact]
+    public void SeekTriggerFindsAndLosesTheCarWithNoOneListening()
+    {
+        var seek = new GameObject("Seek Trigger");
+        seek.AddComponent<SphereCollider>();
+        var trigger = seek.AddComponent<SeekTrigger>();
+        var car = new GameObject("Car") { tag = "Player" }.AddComponent<BoxCollider>();
+        Engine.Frame();
+
+        seek.SendMessage("OnTriggerEnter", car);
+        Assert.Equal(car.transform, trigger.Target);
+        seek.SendMessage("OnTriggerExit", car);
+        Assert.Null(trigger.Target);
+        Assert.DoesNotContain("error", output.ToString());
+    }
+
+    [Fact]
     public void ShooterDamagesTheNearestTargetInRangeOnceItsTimerRunsOut()
     {
         var gun = new GameObject("Gun").AddComponent<Shooter>();
