@@ -20,7 +20,7 @@ public class Shooter : MonoBehaviour
     [SerializeField] private Weapon weapon;
 
     private Collider closestCollider;
-    private float distanceToClosetsTarget;
+    private float distanceToClosestTarget;
 
     /// <summary>
     /// Counts down from weapon.fireRate. The shooter scans again only once it reaches zero.
@@ -64,15 +64,15 @@ public class Shooter : MonoBehaviour
         }
         
         closestCollider = null;
-        distanceToClosetsTarget = Mathf.Infinity;
+        distanceToClosestTarget = Mathf.Infinity;
 
         foreach (Collider targetCollider in targetColliders)
         {
             // Squared distance is enough to compare distances and avoids a square root.
             float distance = (targetCollider.transform.position - transform.position).sqrMagnitude;
-            if (distance < distanceToClosetsTarget)
+            if (distance < distanceToClosestTarget)
             {
-                distanceToClosetsTarget = distance;
+                distanceToClosestTarget = distance;
                 closestCollider = targetCollider;
             }
         }

@@ -13,7 +13,7 @@ public class Zombie : MonoBehaviour
     private NavMeshAgent agent;
     [SerializeField] private SeekTrigger seekTrigger;
     [SerializeField] private float seekRadius = 30f;
-    private float attackRaidus = 4f;
+    private float attackRadius = 4f;
     [SerializeField] private float attackStrength = 1f;
     private float attackTimer;
     [SerializeField] float attackCooldown = .5f;
@@ -24,7 +24,7 @@ public class Zombie : MonoBehaviour
     {
         agent = GetComponent<NavMeshAgent>();
         // seekTrigger must be assigned in the inspector before Awake runs.
-        seekTrigger.OnTargetFound += StartChacing;
+        seekTrigger.OnTargetFound += StartChasing;
         seekTrigger.OnTargetLost += StopChasing;
 
         attackTimer = attackCooldown;
@@ -63,9 +63,9 @@ public class Zombie : MonoBehaviour
                 agent.SetDestination(seekTrigger.Target.position);
             }
 
-            // sqrMagnitude is the squared distance, so attackRaidus 4 means striking within 2
+            // sqrMagnitude is the squared distance, so attackRadius 4 means striking within 2
             // units.
-            if((seekTrigger.Target.transform.position - transform.position).sqrMagnitude < attackRaidus && attackTimer <= 0)
+            if((seekTrigger.Target.transform.position - transform.position).sqrMagnitude < attackRadius && attackTimer <= 0)
             {
                 Attack();
             }
@@ -80,7 +80,7 @@ public class Zombie : MonoBehaviour
         }
     }
 
-    private void StartChacing()
+    private void StartChasing()
     {
         SetState(State.CHASE);
 
