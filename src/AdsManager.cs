@@ -30,7 +30,7 @@ public class AdsManager : MonoBehaviour
             );
     }
 
-    public void ShowInterstital()
+    public void ShowInterstitial()
     {
         if (AppodealAds.Unity.Api.Appodeal.isLoaded(AppodealAds.Unity.Api.Appodeal.INTERSTITIAL))
         {

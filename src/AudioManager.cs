@@ -81,7 +81,7 @@ public class AudioManager : MonoBehaviour
         }
     }
 
-    public void UnPuase()
+    public void UnPause()
     {
         var audioSources = FindObjectsOfType<AudioSource>();
         foreach (var audioSource in audioSources)

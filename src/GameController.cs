@@ -126,7 +126,7 @@ public class GameController : MonoBehaviour
         {
             if(AdsManager.Instance)
             {
-                AdsManager.Instance.ShowInterstital();
+                AdsManager.Instance.ShowInterstitial();
             }
             PlayerStats.RestartCount = 0;
         }
@@ -147,7 +147,7 @@ public class GameController : MonoBehaviour
 
         if(nextLevelIndex != 3 && nextLevelIndex < 11 &&  AdsManager.Instance)
         {
-            AdsManager.Instance.ShowInterstital();
+            AdsManager.Instance.ShowInterstitial();
         }
 
         if (nextLevelIndex == 3)
@@ -166,7 +166,7 @@ public class GameController : MonoBehaviour
             {
                 if (AdsManager.Instance)
                 {
-                    AdsManager.Instance.ShowInterstital();
+                    AdsManager.Instance.ShowInterstitial();
                 }
 
                 SceneManager.LoadScene(nextLevelIndex);
@@ -193,7 +193,7 @@ public class GameController : MonoBehaviour
     public void UnPause()
     {
         Time.timeScale = 1f;
-        AudioManager.Instance.UnPuase();
+        AudioManager.Instance.UnPause();
     }
 
     private void OnApplicationQuit()

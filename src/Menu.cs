@@ -44,7 +44,7 @@ public class Menu : MonoBehaviour
 
         SetSelectedCar();
 
-        AdsManager.Instance.ShowInterstital();
+        AdsManager.Instance.ShowInterstitial();
     }
 
     public void ToLevelSelection()
