@@ -5,7 +5,7 @@ public class SeekTrigger : MonoBehaviour
     public delegate void onTargetFound();
     public delegate void onTargetLost();
     public event onTargetFound OnTargetFound;
-    public event onTargetFound OnTargetLost;
+    public event onTargetLost OnTargetLost;
 
     [SerializeField] private Transform target = null;
     private float radius = 20f;
