@@ -1,5 +1,5 @@
 using UnityEngine;
-public partial class Rotator : MonoBehaviour 
+public class Rotator : MonoBehaviour 
 {
 	[SerializeField] private Vector3 rotVector;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class TempCamera : MonoBehaviour
+public class TempCamera : MonoBehaviour
 {
     [SerializeField] private Transform target;
     private Vector3 offset;
