@@ -21,29 +21,26 @@ public class AnalyticsManager : MonoBehaviour
 
     public void LevelStart(int levelIndex)
     {
-        string _name = "level_start";
         Dictionary<string, object> _eventData = new Dictionary<string, object>();
         _eventData.Add("level_index", levelIndex);
 
-        Analytics.CustomEvent(_name, _eventData);
+        Analytics.CustomEvent("level_start", _eventData);
     }
 
     public void LevelComplete(int levelIndex)
     {
-        string _name = "level_complete";
         Dictionary<string, object> _eventData = new Dictionary<string, object>();
         _eventData.Add("level_index", levelIndex);
 
-        Analytics.CustomEvent(_name, _eventData);
+        Analytics.CustomEvent("level_complete", _eventData);
     }
 
     public void Lose(int levelIndex)
     {
-        string _name = "lose";
         Dictionary<string, object> _eventData = new Dictionary<string, object>();
         _eventData.Add("level_index", levelIndex);
 
-        Analytics.CustomEvent(_name, _eventData);
+        Analytics.CustomEvent("lose", _eventData);
     }
 
     public void CustomEvent()
@@ -54,14 +51,12 @@ public class AnalyticsManager : MonoBehaviour
     public void HowMuchCoins(int levelIndex, 
         int currentLevelCoins, int totalCoins)
     {
-        string _name = "coins_per_level";
-
         Dictionary<string, object> _eventData = new Dictionary<string, object>();
         _eventData.Add("level_index", levelIndex);
         _eventData.Add("coins", currentLevelCoins);
         _eventData.Add("total_coins", totalCoins);
 
-        Analytics.CustomEvent(_name, _eventData);
+        Analytics.CustomEvent("coins_per_level", _eventData);
     }
 
     public void ThirdLevel()
@@ -76,12 +71,10 @@ public class AnalyticsManager : MonoBehaviour
 
     public void LikeGame(int like)
     {
-        string _name = "like_game";
-
         Dictionary<string, object> _eventData = new Dictionary<string, object>();
         _eventData.Add("like", like);
 
-        Analytics.CustomEvent(_name, _eventData);
+        Analytics.CustomEvent("like_game", _eventData);
     }
 
     public void RateButton()
